@@ -1,0 +1,4 @@
+/// <summary>
+/// Values start at 1, so a default of 0 is not a valid mode.
+/// </summary>
+public enum ControlMode { simple = 1, touch = 2 };
