@@ -14,14 +14,14 @@ public class AudioListnerController : MonoBehaviour
 
 	void  Update ()
 	{
-		// Any value but 1, including an unset key, pauses all audio.
+		// MusicValue 1 means muted; any other value, including an unset key, plays all audio.
 		if (PlayerPrefs.GetInt ("MusicValue") == 1)
 		{
-			AudioListener.pause = false;
+			AudioListener.pause = true;
 		}
 		else
 		{
-			AudioListener.pause = true;
+			AudioListener.pause = false;
 		}
 	}
 }

@@ -29,8 +29,8 @@ public class StarsController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// The count rolls over at 59, so each counted minute spans 59 ticks.
-		if(seconds == 59)
+		// The count rolls over at 60, so each counted minute spans 60 ticks.
+		if(seconds == 60)
 		{
 			minuites = minuites + 1;
 			seconds =0;
@@ -56,6 +56,8 @@ public class StarsController : MonoBehaviour
 				star3ON.gameObject.SetActive(true);
 				PlayerPrefs.SetInt ("GameScore",PlayerPrefs.GetInt("GameScore") + 150);
 			}	
+			// Update goes on at timeScale 0, so the bonus is paid once and then this stops.
+			enabled = false;
 		}
 	}
 

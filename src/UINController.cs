@@ -135,7 +135,11 @@ public class UINController : MonoBehaviour {
 	}
 
 	public void OnSteeringControlClick(){
-	
+		GamePlayValues.isButtonsConrtol = false;
+		GamePlayValues.isSteeringConrtol = true;
+		GamePlayValues.isAccelerometerConrtol = false;
+		GameObject.Find("Buttons").GetComponent<Button>().interactable = true;
+		GameObject.Find("Accelerometer").GetComponent<Button>().interactable = true;
 	}
 	
 	public void OnAccelerometerControlClick(){
