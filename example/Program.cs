@@ -232,10 +232,9 @@ public static class Program
 	/// </summary>
 	static void Drive (int level)
 	{
-		StarsController stars = null;
 		if (level > 0) {
 			// Built before the HUD so that the star bonus is in the score that the completed panel shows.
-			stars = Add<StarsController> ("StarsController");
+			StarsController stars = Add<StarsController> ("StarsController");
 			stars.star1ON = Make ("star1ON", null, false);
 			stars.star2ON = Make ("star2ON", null, false);
 			stars.star3ON = Make ("star3ON", null, false);

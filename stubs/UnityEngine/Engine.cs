@@ -119,10 +119,11 @@ namespace UnityEngine
 
 		public static void LoadLevel (string name)
 		{
-			if (Array.IndexOf (levels, name) < 0)
+			int index = Array.IndexOf (levels, name);
+			if (index < 0)
 				Debug.LogError ("Scene '" + name + "' is not in the build");
 			else
-				next = Array.IndexOf (levels, name);
+				next = index;
 		}
 
 		public static void OpenURL (string url)

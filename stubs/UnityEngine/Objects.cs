@@ -31,8 +31,9 @@ namespace UnityEngine
 
 		public void SetActive (bool value)
 		{
+			bool was = self;
 			self = value;
-			if (value && !Engine.loading)
+			if (value && !was && !Engine.loading)
 				Engine.Wake ();
 		}
 
