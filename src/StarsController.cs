@@ -35,21 +35,23 @@ public class StarsController : MonoBehaviour
 			minuites = minuites + 1;
 			seconds =0;
 		}
-		// Bonuses are 350, 250 or 150; the lower tiers also switch on star3ON and star2ON.
+		// Bonuses are 350, 250 or 150 by the total time taken; the lower tiers also switch on
+		// star3ON and star2ON.
 		if(GamePlayValues.islevelCompleted == true)
 		{
-			if((minuites >= threeStarmins) && (seconds >= threeStarsec) )
+			float time = minuites * 60 + seconds;
+			if(time >= threeStarmins * 60 + threeStarsec)
 			{
 				print("3 STARS =========");
 				PlayerPrefs.SetInt ("GameScore",PlayerPrefs.GetInt("GameScore") + 350);
 			}
-			else if(((minuites >= twoStarmins) && (minuites < threeStarmins)) && (seconds >= twoStarsec) )
+			else if((time >= twoStarmins * 60 + twoStarsec) && (time < threeStarmins * 60 + threeStarsec))
 			{
 				print("2 STARS ======= ");
 				star3ON.gameObject.SetActive(true);
 				PlayerPrefs.SetInt ("GameScore",PlayerPrefs.GetInt("GameScore") + 250);
 			}
-			else if((minuites <= twoStarmins) && (seconds >=twoStarsec))
+			else if(time <= twoStarmins * 60 + twoStarsec)
 			{
 				print("1 STAR ========");
 				star2ON.gameObject.SetActive(true);

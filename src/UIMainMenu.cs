@@ -38,9 +38,8 @@ public class UIMainMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// GetKey is true every frame the key is held, so the ad call repeats while Back stays
-		// down.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so one press shows one ad.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			AdsManager.showStartAppIntrestitial ();
 			gamePanel.SetActive(false);
 			exitPanel.SetActive(true);

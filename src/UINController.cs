@@ -88,6 +88,8 @@ public class UINController : MonoBehaviour {
 	public void OnMenuClick(){
 		isMessageShown = false;
 		GamePlayValues.isGamePaused = false;
+		GamePlayValues.islevelCompleted = false;
+		GamePlayValues.isLevelFailed = false;
 		gamePaused.SetActive (false);
 		levelFailed.SetActive (false);
 		levelCompleted.SetActive (false);
@@ -240,7 +242,7 @@ public class UINController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Unlike restart, the static win, fail and pause flags are left set here.
+	/// Like restart, the static win, fail and pause flags are cleared before reloading.
 	/// </summary>
 	public void OnRespawnClick(){
 		isMessageShown = false;
@@ -249,6 +251,9 @@ public class UINController : MonoBehaviour {
 		levelFailed.SetActive (false);
 		levelCompleted.SetActive (false);
 		gamePlay.SetActive (true);
+		GamePlayValues.isLevelFailed = false;
+		GamePlayValues.islevelCompleted = false;
+		GamePlayValues.isGamePaused = false;
 
 		Application.LoadLevel (Application.loadedLevel);
 	}

@@ -14,9 +14,8 @@ public class VehicleSelection : MonoBehaviour {
 
 	void Start ()
 	{
-		// Each visit starts on car 0 and overwrites the saved score with 1000000.
+		// Each visit starts on car 0; the saved score is kept.
 		PlayerPrefs.SetInt ("CarNo", 0);
-		PlayerPrefs.SetInt ("GameScore", 1000000);
 		foreach (GameObject item in GOList){
 			item.active = false;
 		}

@@ -71,10 +71,11 @@ public class GameTests
 	[Fact]
 	public void ShowroomShowsAndTurnsTheCars ()
 	{
+		PlayerPrefs.SetInt ("GameScore", 8000);
 		Play ("UIVehicleSelection", "click Right", "key RightArrow", "wait 0.5");
 		Assert.Equal (2, Pref ("CarNo"));
 		Assert.True (Shown ("Car3") && !Shown ("Car1"));
-		Assert.Equal ("Coins : 1000000$", Text ("playerCoinText"));
+		Assert.Equal ("Coins : 8000$", Text ("playerCoinText"));
 		Assert.Equal (1 - 16 / 60f, Place ("Brakes").localScale.x, 3);
 		Play (null, "wait 1");
 		Assert.Equal (0.5f, Place ("Brakes").localScale.x, 3);
@@ -181,16 +182,21 @@ public class GameTests
 	[Fact]
 	public void StarBonusFollowsTheTimeTakenAndIsPaidOnce ()
 	{
-		Stars (new[] { "wait 50", route [0], "wait 9.5", route [1] }, 150, "star2ON", "star3ON");
-		Stars (new[] { "wait 50", route [0], "wait 20", route [1] }, 250, "star3ON");
-		Stars (new[] { "wait 50", route [0], "wait 40", route [1], "wait 40" }, 350);
+		Stars (new[] { "wait 50", route [0], "wait 9.5", route [1] }, 0, 150, "star2ON", "star3ON");
+		Stars (new[] { "wait 50", route [0], "wait 20", route [1] }, 0, 250, "star3ON");
+		Stars (new[] { "wait 50", route [0], "wait 40", route [1], "wait 40" }, 0, 350);
+		// 2 : 10 lies between 1 : 30 and 2 : 30, though its seconds are below both.
+		Stars (new[] { "wait 50", route [0], "wait 40", route [1], "wait 40" }, 30, 250, "star3ON");
 	}
 
-	static void Stars (string[] drive, int bonus, params string[] stars)
+	static void Stars (string[] drive, int starSeconds, int bonus, params string[] stars)
 	{
 		GamePlayValues.islevelCompleted = false;
 		PlayerPrefs.DeleteAll ();
-		Play ("Level1", drive);
+		Play ("Level1");
+		StarsController controller = GameObject.Find ("StarsController").GetComponent<StarsController> ();
+		controller.twoStarsec = controller.threeStarsec = starSeconds;
+		Play (null, drive);
 		Play (null, route [2], "wait 1");
 		Assert.Equal (150 + bonus, Pref ("GameScore"));
 		foreach (string star in new[] { "star1ON", "star2ON", "star3ON" })
@@ -207,7 +213,9 @@ public class GameTests
 		Play (null, "wait 0.2");
 		Assert.True (Shown ("levelFailed") && !Shown ("timerText"));
 		Assert.True (GameObject.Find ("LevelFail").GetComponent<AudioSource> ().isPlaying);
-		Play (null, "wait 1", "click Respawn");
+		Play (null, "wait 1", "click Respawn", "wait 0.1");
+		Assert.True (Shown ("timerText") && !Shown ("levelFailed"));
+		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (1, Logged ("time end"));
 		Assert.Equal (2, Logged ("showAdmobIntrestitial"));
 	}
@@ -250,6 +258,11 @@ public class GameTests
 		Play (null, "click Next");
 		Assert.Equal (3, Pref ("levelNumber"));
 		Assert.Equal (3, Application.loadedLevel);
+		Play ("Level3", route);
+		Play (null, "click Menu");
+		Play ("FreeMode", "wait 0.1");
+		Assert.False (Shown ("levelCompleted"));
+		Assert.Equal (4, Pref ("levelNumber"));
 	}
 
 	[Fact]
