@@ -23,7 +23,7 @@ public class StarsController : MonoBehaviour
 	void Start () 
 	{
 		// Adds one second each second, starting one second after Start.
-		InvokeRepeating("secondsTimeRemaining",1,1);
+		InvokeRepeating("secondsTimeElapsed",1,1);
 	}
 	
 	// Update is called once per frame
@@ -63,7 +63,7 @@ public class StarsController : MonoBehaviour
 		}
 	}
 
-	void secondsTimeRemaining()
+	void secondsTimeElapsed()
 	{
 		seconds =seconds + 1;
 	}	
