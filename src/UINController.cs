@@ -242,20 +242,10 @@ public class UINController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Like restart, the static win, fail and pause flags are cleared before reloading.
+	/// Respawn reloads the level the same way restart does, flags cleared.
 	/// </summary>
 	public void OnRespawnClick(){
-		isMessageShown = false;
-		Time.timeScale = 1f;
-		gamePaused.SetActive (false);
-		levelFailed.SetActive (false);
-		levelCompleted.SetActive (false);
-		gamePlay.SetActive (true);
-		GamePlayValues.isLevelFailed = false;
-		GamePlayValues.islevelCompleted = false;
-		GamePlayValues.isGamePaused = false;
-
-		Application.LoadLevel (Application.loadedLevel);
+		OnRestartClick ();
 	}
 
 	public void OnPanelCrossDown () {
